@@ -102,7 +102,8 @@ namespace Tests
             Assert.True(enMitad(new Color(255, 80, 200), 0) && enMitad(new Color(80, 220, 255), 1));
 
             Pulsar(Keys.Escape);
-            Assert.IsType<MenuScene>(game.escena);
+            // The menu fills the window again, not the half the match drew last.
+            Assert.Equal(game.GraphicsDevice.PresentationParameters.Bounds, Assert.IsType<MenuScene>(game.escena).vista.Bounds);
             juego = Partida(Keys.D2);
             Assert.Equal(1, juego.Parameters["IA_Dificultad"]);
         }

@@ -25,7 +25,7 @@ namespace Game
             : base(game)
         {
             Parameters = parametros;
-            Viewport ventana = game.GraphicsDevice.Viewport;
+            Rectangle ventana = game.GraphicsDevice.PresentationParameters.Bounds;
             vistas = new Viewport[]
             {
                 new Viewport(0, 0, ventana.Width / 2, ventana.Height),

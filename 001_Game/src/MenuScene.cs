@@ -21,7 +21,7 @@ namespace Game
         public MenuScene(Microsoft.Xna.Framework.Game game)
             : base(game)
         {
-            vista = game.GraphicsDevice.Viewport;
+            vista = new Viewport(game.GraphicsDevice.PresentationParameters.Bounds);
             camara = new Camara(new Vector3(0, 0.5f, 6), Vector3.Zero, Vector3.Up, vista.AspectRatio);
             // Keys already held when the menu opens, such as the match's Escape, count only once
             // released and pressed again.
