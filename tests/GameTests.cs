@@ -59,16 +59,6 @@ namespace Tests
             return Assert.IsType<GameScene>(game.escena);
         }
 
-        static Cubo Apilar(Matriz matriz, int x, int z, int color, bool detonador = false)
-        {
-            Cubo cubo = new Cubo(color, detonador);
-            cubo.MoverPosicionHorizontal(x, z);
-            var columna = matriz.coleccion[x, z];
-            cubo.Posar(columna.Count > 0 ? columna[columna.Count - 1] : null);
-            matriz.Posar(cubo);
-            return cubo;
-        }
-
         [Fact]
         public void MenuShowsItsPlanesAndTogglesTheHelpPanel()
         {
@@ -139,16 +129,16 @@ namespace Tests
         {
             GameScene juego = Partida(Keys.Enter);
             Matriz matriz = juego.matrices[0];
-            Apilar(matriz, 0, 0, 0);
-            Apilar(matriz, 1, 0, 0);
-            Apilar(matriz, 1, 1, 0);
-            Cubo otroColor = Apilar(matriz, 2, 0, 1);
-            Cubo lejos = Apilar(matriz, 3, 0, 0);
-            Apilar(matriz, 0, 0, 0, true).Temporizador(Parametros.DETONADOR_LAPSOS * Parametros.DETONADOR_TIEMPO_LAPSO);
+            RulesTests.Apilar(matriz, 0, 0, 0);
+            RulesTests.Apilar(matriz, 1, 0, 0);
+            RulesTests.Apilar(matriz, 1, 1, 0);
+            Cubo otroColor = RulesTests.Apilar(matriz, 2, 0, 1);
+            Cubo lejos = RulesTests.Apilar(matriz, 3, 0, 0);
+            RulesTests.Apilar(matriz, 0, 0, 0, true).Temporizador(Parametros.DETONADOR_LAPSOS * Parametros.DETONADOR_TIEMPO_LAPSO);
             // An unarmed detonator resting on one of its colour sets it off.
-            Apilar(matriz, 5, 5, 2, true);
-            Apilar(matriz, 5, 5, 2, true);
-            Apilar(matriz, 5, 5, 3);
+            RulesTests.Apilar(matriz, 5, 5, 2, true);
+            RulesTests.Apilar(matriz, 5, 5, 2, true);
+            RulesTests.Apilar(matriz, 5, 5, 3);
 
             Paso(3);
             Assert.Equal(new[] { otroColor }, matriz.coleccion[2, 0]);
@@ -163,8 +153,8 @@ namespace Tests
         public void RemovedCubesDropIntoTheOtherBoardAfterTheQuietTime()
         {
             GameScene juego = Partida(Keys.Enter);
-            Apilar(juego.matrices[0], 0, 0, 1);
-            Apilar(juego.matrices[0], 0, 0, 1, true).Temporizador(Parametros.DETONADOR_LAPSOS * Parametros.DETONADOR_TIEMPO_LAPSO);
+            RulesTests.Apilar(juego.matrices[0], 0, 0, 1);
+            RulesTests.Apilar(juego.matrices[0], 0, 0, 1, true).Temporizador(Parametros.DETONADOR_LAPSOS * Parametros.DETONADOR_TIEMPO_LAPSO);
 
             // The second player drops its cubes in the far corner, away from where the sent ones
             // arrive.
@@ -198,7 +188,7 @@ namespace Tests
             for (int x = 0; x < Matriz.MATRIZ_ANCHO; x++)
                 for (int z = 0; z < Matriz.MATRIZ_ANCHO; z++)
                     for (int y = 0; y < 12 && (x, z) != (3, 3); y++)
-                        Apilar(matriz, x, z, colores.GetValueOrDefault((x, z), 0));
+                        RulesTests.Apilar(matriz, x, z, colores.GetValueOrDefault((x, z), 0));
 
             Paso();
             Jugador computadora = juego.jugadores[1];

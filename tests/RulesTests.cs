@@ -9,7 +9,10 @@ namespace Tests
 {
     public class RulesTests
     {
-        static Cubo Apilar(Matriz matriz, int x, int z, int color, bool detonador = false)
+        /// <summary>
+        /// Sets a cube at rest on top of column (x, z).
+        /// </summary>
+        internal static Cubo Apilar(Matriz matriz, int x, int z, int color, bool detonador = false)
         {
             Cubo cubo = new Cubo(color, detonador);
             cubo.MoverPosicionHorizontal(x, z);
