@@ -18,8 +18,8 @@ namespace FontContentPipelineExtension
             FontContent.Fuente f = new FontContent.Fuente();
             String[] linea;
             int cantidad;
-            FileStream fs = new FileStream(filename, FileMode.Open);
-            StreamReader sr = new StreamReader(fs);
+            using FileStream fs = new FileStream(filename, FileMode.Open);
+            using StreamReader sr = new StreamReader(fs);
 
             // Header lines must come in this order: Letras, minChar, maxChar. A missing or
             // misplaced label throws.
