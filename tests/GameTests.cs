@@ -90,6 +90,10 @@ namespace Tests
             Func<Color, int, bool> enMitad = (color, mitad) => pixels.Where((p, i) => p == color && (i % ancho) / (ancho / 2) == mitad).Any();
             Assert.True(enMitad(new Color(30, 30, 45), 0) && enMitad(new Color(30, 30, 45), 1));
             Assert.True(enMitad(new Color(255, 80, 200), 0) && enMitad(new Color(80, 220, 255), 1));
+            // Each board's floor, alike in both halves.
+            Color suelo = pixels[400 * ancho + 200];
+            Assert.NotEqual(new Color(30, 30, 45), suelo);
+            Assert.Equal(suelo, pixels[400 * ancho + 200 + ancho / 2]);
 
             Pulsar(Keys.Escape);
             // The menu fills the window again, not the half the match drew last.

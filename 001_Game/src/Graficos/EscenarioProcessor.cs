@@ -32,7 +32,7 @@ namespace Game.Graficos
         public override void Draw(GameTime gameTime)
         {
             
-            for (PlayerIndex player = 0; player <= PlayerIndex.One; player++)
+            for (PlayerIndex player = 0; player <= PlayerIndex.Two; player++)
             {
                 // Rotating -90° about X lays the XY square flat before it turns with the player's
                 // grid. The upper copy is lifted 12 units.

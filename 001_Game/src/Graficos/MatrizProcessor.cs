@@ -279,6 +279,7 @@ namespace Game.Graficos
                 {
                     Main.transferencias[(int)player].Enviar(cubosEliminados[indx]);
                     cubosEliminados.RemoveAt(indx);
+                    indx--;
                 }
             }
         }

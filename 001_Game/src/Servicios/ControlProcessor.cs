@@ -98,7 +98,7 @@ namespace Game.Servicios
                 GamePadState state = GamePad.GetState(player);
 
                 Vista = state.ThumbSticks.Left;
-                Vista = Vector2.UnitX * (state.Triggers.Left - state.Triggers.Right);
+                Vista += Vector2.UnitX * (state.Triggers.Left - state.Triggers.Right);
 
                 if (state.DPad.Up == ButtonState.Pressed) fondo.Activar(); else fondo.Desactivar();
                 if (state.DPad.Down == ButtonState.Pressed) frente.Activar(); else frente.Desactivar();
