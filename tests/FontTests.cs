@@ -16,19 +16,27 @@ namespace Tests
             return dir;
         }
 
-        [Fact]
-        public void MgcbBuildsTheExampleIntoAFuenteThatContentManagerLoads()
+        /// <summary>
+        /// Runs MGCB in the checkout with these arguments and returns the folder it built into.
+        /// </summary>
+        internal static string Mgcb(string arguments)
         {
-            string output = Path.Combine(Path.GetTempPath(), "fuentes-" + Guid.NewGuid());
-            // The README's command, with the output put aside.
+            string output = Path.Combine(Path.GetTempPath(), "mgcb-" + Guid.NewGuid());
             var mgcb = Process.Start(new ProcessStartInfo("dotnet",
-                "mgcb /reference:003_FontContentPipelineExtension/bin/FontContentPipelineExtension.dll " +
-                "/importer:FontContentImporter /processor:FontContentProcessor " +
-                $"/outputDir:{output} /intermediateDir:{output}/obj " +
-                "\"/build:003_FontContentPipelineExtension/ejemplo.fpr;ejemplo\"")
+                $"mgcb /outputDir:{output} /intermediateDir:{output}/obj " + arguments)
             { WorkingDirectory = Root() });
             mgcb.WaitForExit();
             Assert.Equal(0, mgcb.ExitCode);
+            return output;
+        }
+
+        [Fact]
+        public void MgcbBuildsTheExampleIntoAFuenteThatContentManagerLoads()
+        {
+            // The README's command, with the output put aside.
+            string output = Mgcb("/reference:003_FontContentPipelineExtension/bin/FontContentPipelineExtension.dll " +
+                "/importer:FontContentImporter /processor:FontContentProcessor " +
+                "\"/build:003_FontContentPipelineExtension/ejemplo.fpr;ejemplo\"");
 
             using (var game = new Microsoft.Xna.Framework.Game())
             {

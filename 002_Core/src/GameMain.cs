@@ -68,7 +68,7 @@ namespace Core
             shader.VertexColorEnabled = true;
             cube1 = new ShaderCubeModel(
                 Content.Load<Model>("cube"), 
-                new EntityEffect(Content.Load<Effect>("shaderCube")), 
+                new CubeEffect(Content.Load<Effect>("shaderCube")), 
                 Content.Load<Texture2D>("diffusa"),
                 Content.Load<Texture2D>("emision"),
                 null, 

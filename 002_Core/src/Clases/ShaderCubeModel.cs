@@ -16,9 +16,11 @@ namespace Core.Clases
             emisiva = te;
             sobre = o;
             model = m;
-            // Only the first part of the first mesh gets this effect.
-            model.Meshes[0].MeshParts[0].Effect = e;
-            world = Matrix.Identity;
+            // Every part of every mesh gets this effect.
+            foreach (ModelMesh mesh in model.Meshes)
+                foreach (ModelMeshPart part in mesh.MeshParts)
+                    part.Effect = e;
+            world = Matrix.CreateTranslation(p);
         }
         // mover el dibujado del modelo del objeto
         public void Draw(Camera camera)

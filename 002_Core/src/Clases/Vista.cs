@@ -18,9 +18,11 @@ namespace Core.Clases
             light = content.Load<Texture2D>(path + "_light");
             // Shader de dibujado
             shader = new EntityEffect(content.Load<Effect>("entityShader"));
-            // Only the first part of the first mesh is given this effect. Draw casts every mesh
-            // effect to EntityEffect, so any other effect type throws InvalidCastException.
-            model.Meshes[0].MeshParts[0].Effect = shader;
+            // Every part of every mesh is given this effect, since Draw casts every mesh effect
+            // to EntityEffect.
+            foreach (ModelMesh mesh in model.Meshes)
+                foreach (ModelMeshPart part in mesh.MeshParts)
+                    part.Effect = shader;
         }
         
         /// <summary>
@@ -43,7 +45,7 @@ namespace Core.Clases
                     effect.ColorLight = Color.White;
                     effect.Projection = camera.projection;
                     effect.View = camera.view;
-                    effect.World = world * mesh.ParentBone.Transform;
+                    effect.World = world * transforms[mesh.ParentBone.Index];
                 }
                 // recien hace el dibujado con el efecto
                 mesh.Draw();
