@@ -34,9 +34,9 @@ namespace Tests
         public void MgcbBuildsTheExampleIntoAFuenteThatContentManagerLoads()
         {
             // The README's command, with the output put aside.
-            string output = Mgcb("/reference:003_FontContentPipelineExtension/bin/FontContentPipelineExtension.dll " +
+            string output = Mgcb("/reference:FontContentPipelineExtension/bin/FontContentPipelineExtension.dll " +
                 "/importer:FontContentImporter /processor:FontContentProcessor " +
-                "\"/build:003_FontContentPipelineExtension/ejemplo.fpr;ejemplo\"");
+                "\"/build:FontContentPipelineExtension/ejemplo.fpr;ejemplo\"");
 
             using (var game = new Microsoft.Xna.Framework.Game())
             {
