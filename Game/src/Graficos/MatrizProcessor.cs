@@ -61,24 +61,23 @@ namespace Game.Graficos
         public override void Update(GameTime gameTime)
         {
 
-            Vector2 vista = control.Vista;
             // Turns 0.09 degrees per millisecond at full stick deflection, so X = 1 over a 16 ms
             // frame adds 1.44 degrees, about 90 degrees per second.
-            matriz.rotacion += MathHelper.ToRadians(0.09f * gameTime.ElapsedGameTime.Milliseconds * vista.X);
+            matriz.rotacion += MathHelper.ToRadians(0.09f * gameTime.ElapsedGameTime.Milliseconds * control.Vista.X);
             // C# % keeps the sign of the dividend, so a negative angle stays negative here; the
             // next step brings it into [0, 2π).
-            matriz.rotacion = matriz.rotacion % (float)(2 * Math.PI);
+            matriz.rotacion = matriz.rotacion % MathHelper.TwoPi;
             if (matriz.rotacion < 0)
-                matriz.rotacion += (float)(2 * Math.PI);
+                matriz.rotacion += MathHelper.TwoPi;
 
             
             // The translation applies before the rotation, so the shifted grid swings about the Y
             // axis through the origin.
             world = centrado * Matrix.CreateRotationY(matriz.rotacion);
 
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < Matriz.MATRIZ_ANCHO; x++)
             {
-                for (int z = 0; z < 6; z++)
+                for (int z = 0; z < Matriz.MATRIZ_ANCHO; z++)
                 {
                     List<Cubo> columna = matriz.coleccion[x, z];
 
@@ -296,7 +295,6 @@ namespace Game.Graficos
             DrawFondo();
 
             List<Cubo> columna;
-            Cubo cubo;
 
 
             List<Cubo>[,] matriz = this.matriz.coleccion;
@@ -310,17 +308,15 @@ namespace Game.Graficos
                 {
                     columna = matriz[x, z];
 
-                    foreach (Cubo cube in columna)
+                    foreach (Cubo cubo in columna)
                     {
-                        cubo = cube;
                         DrawCubo(cubo);
                     }
                 }
             }
 
-            foreach (Cubo cube in cubosEliminados)
+            foreach (Cubo cubo in cubosEliminados)
             {
-                cubo = cube;
                 DrawCuboEliminados(cubo);
             }
 
