@@ -93,8 +93,8 @@ namespace Game.Graficos
                 // cube's PosicionBase is above ObtenerPosado for that column.
                 if (jugador.X + X >= 0 && jugador.X + X < Matriz.MATRIZ_ANCHO && jugador.Z + Z >= 0 && jugador.Z + Z < Matriz.MATRIZ_ANCHO) 
                 {
-                    float Xpos = matriz.ObtenerPosado(jugador.X + X, jugador.Z + Z);
-                    if(jugador.Cubo.PosicionBase > Xpos)
+                    float alturaPosado = matriz.ObtenerPosado(jugador.X + X, jugador.Z + Z);
+                    if(jugador.Cubo.PosicionBase > alturaPosado)
                         jugador.MoverHorizontal(X, Z);
                 }
             }
